@@ -95,6 +95,7 @@ public class playCrashAnim : MonoBehaviour {
             }, true);
 			DOVirtual.DelayedCall(2+policePointDelay, () => {
                 CarParkGameRule.single._time = true;
+                CarParkGameRule.single.userCar.canControl = true;
 				Destroy(policePoint);
 				Debug.Log("policePoint has been destoryed");
 				// Cleared only after cleanup, so a second thief hit during the scene is ignored.
