@@ -220,9 +220,9 @@ public class RoadMapCreator : MonoBehaviour
         mediumCountSave = mediumCount;
         hardCountSave = hardCount;
         int loopCount = 1000;
-        // This makes at most 1000 CreatOne attempts. Each attempt either places one tile or is
-        // rejected because its difficulty count is used up.
-        while ((easyCountSave >= 0 && mediumCountSave >= 0 && hardCountSave >= 0))
+        // This makes CreatOne attempts until every difficulty count is used up, at most 1000 of
+        // them. Each attempt either places one tile or is rejected because its count is used up.
+        while ((easyCountSave > 0 || mediumCountSave > 0 || hardCountSave > 0))
         {
             CreatOne();
             loopCount--;

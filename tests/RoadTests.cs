@@ -26,6 +26,12 @@ public class RoadTests : SceneTest {
 		new GameObject("FinalPointLoad").transform.position = new Vector3(1, 2, 3);
 		creator.SaveEndPosition();
 		Assert.Equal(new Vector3(1, 2, 3), creator.endPosition);
+
+		// A tile with no difficulty uses no count, and the road still ends once the counts are used.
+		creator.mapLoader.maps = creator.mapLoader.maps.Append(creator.mapLoader.startMap).ToArray();
+		creator.SendMessage("CrearWorld");
+		Map lastRoadTile = creator.loadmap[creator.loadmap.Count - 2];
+		Assert.True(lastRoadTile.easy || lastRoadTile.medium || lastRoadTile.hard);
 	}
 
 	[Fact]
