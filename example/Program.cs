@@ -12,7 +12,7 @@ public class Level {
 
 	static void Main () {
 		Level level = Build();
-		level.creator.SendMessage("CrearWorld");
+		level.creator.SendMessage("CreateWorld");
 		Console.WriteLine("Road laid: " + string.Join(", ", level.creator.mapsName) + "; best time " + level.creator.BestTime);
 		Scene.Play();
 		Scene.Frame(4);

@@ -115,15 +115,15 @@ public class RoadMapCreator : MonoBehaviour
             // ordered as start, road tiles, end.
             loadmap.Insert(0, templateStart.GetComponent<Map>());
             startParkingLot=templateStart.GetComponentInChildren<ParkingLotControl>();
-            GameObject templates = InstantiateItem(mapLoader.endMap, endMapPosition, Quaternion.Euler(endMapAngle));
-            templates.transform.parent = this.transform;
-            loadmap.Add(templates.GetComponent<Map>());
-            finalParkingLot = templates.GetComponentInChildren<ParkingLotControl>();
+            GameObject templateEnd = InstantiateItem(mapLoader.endMap, endMapPosition, Quaternion.Euler(endMapAngle));
+            templateEnd.transform.parent = this.transform;
+            loadmap.Add(templateEnd.GetComponent<Map>());
+            finalParkingLot = templateEnd.GetComponentInChildren<ParkingLotControl>();
         }
         // The thief route is spawned even when needLoadRoads is off.
-        GameObject Troad = InstantiateItem(ThiefRoad, ThiefRoad.transform.position, Quaternion.identity);
+        GameObject thiefRoadObject = InstantiateItem(ThiefRoad, ThiefRoad.transform.position, Quaternion.identity);
         
-        thiefRoadControl = Troad.GetComponent<ThiefRoadContorller>();  //小偷刷新路线
+        thiefRoadControl = thiefRoadObject.GetComponent<ThiefRoadContorller>();  //小偷刷新路线
        
         if (Application.isPlaying)
         {
@@ -213,18 +213,18 @@ public class RoadMapCreator : MonoBehaviour
 
     ///跟随MAP脚本创造地图 随机生成
     [ContextMenu("CreatMap")]
-    void CrearWorld()
+    void CreateWorld()
     {
         Clear();
         easyCountSave = easyCount;
         mediumCountSave = mediumCount;
         hardCountSave = hardCount;
         int loopCount = 1000;
-        // This makes CreatOne attempts until every difficulty count is used up, at most 1000 of
+        // This makes CreateOne attempts until every difficulty count is used up, at most 1000 of
         // them. Each attempt either places one tile or is rejected because its count is used up.
         while ((easyCountSave > 0 || mediumCountSave > 0 || hardCountSave > 0))
         {
-            CreatOne();
+            CreateOne();
             loopCount--;
             
             if (loopCount <= 0)
@@ -243,29 +243,29 @@ public class RoadMapCreator : MonoBehaviour
         // The end tile is not added yet, so this is the last road tile's exit. If no tile was
         // placed, it is the start tile's exit.
         nowVec += loadmap[loadmap.Count - 1].outMapVec;
-        Map templates = InstantiateItem(mapLoader.endMap, new Vector3(nowVec.x*130, 0, nowVec.y*130), Quaternion.Euler(0, 0, 0)).GetComponent<Map>();
+        Map templateEnd = InstantiateItem(mapLoader.endMap, new Vector3(nowVec.x*130, 0, nowVec.y*130), Quaternion.Euler(0, 0, 0)).GetComponent<Map>();
         // The end tile turns to face its entry, for example exit (1,0) gives 270°. The y checks
         // run last, so they win if both parts are nonzero.
         if (loadmap[loadmap.Count - 1].outMapVec.x == 1)
         {
-            templates.transform.localEulerAngles = new Vector3(0, 270, 0);
+            templateEnd.transform.localEulerAngles = new Vector3(0, 270, 0);
         }
         if (loadmap[loadmap.Count - 1].outMapVec.x == -1)
         {
-            templates.transform.localEulerAngles = new Vector3(0, 90, 0);
+            templateEnd.transform.localEulerAngles = new Vector3(0, 90, 0);
         }
         if (loadmap[loadmap.Count - 1].outMapVec.y == 1)
         {
-            templates.transform.localEulerAngles = new Vector3(0, 180, 0);
+            templateEnd.transform.localEulerAngles = new Vector3(0, 180, 0);
         }
         if (loadmap[loadmap.Count - 1].outMapVec.y == -1)
         {
-            templates.transform.localEulerAngles = new Vector3(0, 0, 0);
+            templateEnd.transform.localEulerAngles = new Vector3(0, 0, 0);
         }
-        loadmap.Add(templates);
-        templates.transform.parent = this.transform;
-        endMapPosition = templates.transform.position;
-        endMapAngle = templates.transform.eulerAngles;
+        loadmap.Add(templateEnd);
+        templateEnd.transform.parent = this.transform;
+        endMapPosition = templateEnd.transform.position;
+        endMapAngle = templateEnd.transform.eulerAngles;
         // Allows 13 seconds per road tile, so 10 tiles gives 130.
         BestTime = mapsName.Count * 13f;
     }
@@ -290,7 +290,7 @@ public class RoadMapCreator : MonoBehaviour
         mapsPosition.Clear();
         mapsAnlge.Clear();
     }
-    void CreatOne()
+    void CreateOne()
     {
         int index = Random.Range(0, mapLoader.maps.Length);
         // A prefab with several difficulty flags uses one count of each. If a later flag's count

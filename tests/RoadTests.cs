@@ -10,7 +10,7 @@ public class RoadTests : SceneTest {
 	[Fact]
 	public void CreatMapLaysEachTileOneStepPastTheLastOnesExit () {
 		RoadMapCreator creator = Level.Build().creator;
-		creator.SendMessage("CrearWorld");
+		creator.SendMessage("CreateWorld");
 
 		List<Map> tiles = creator.loadmap;
 		Assert.Equal(7, tiles.Count);
@@ -29,7 +29,7 @@ public class RoadTests : SceneTest {
 
 		// A tile with no difficulty uses no count, and the road still ends once the counts are used.
 		creator.mapLoader.maps = creator.mapLoader.maps.Append(creator.mapLoader.startMap).ToArray();
-		creator.SendMessage("CrearWorld");
+		creator.SendMessage("CreateWorld");
 		Map lastRoadTile = creator.loadmap[creator.loadmap.Count - 2];
 		Assert.True(lastRoadTile.easy || lastRoadTile.medium || lastRoadTile.hard);
 	}
@@ -37,7 +37,7 @@ public class RoadTests : SceneTest {
 	[Fact]
 	public void LevelIsBuiltFromTheSavedRoadAndCleared () {
 		RoadMapCreator creator = Level.Build().creator;
-		creator.SendMessage("CrearWorld");
+		creator.SendMessage("CreateWorld");
 		int[] stops = Enumerable.Range(0, 5).Where(i => creator.mapsName[i] == "BusStopTile").ToArray();
 		creator.stopsActive[stops[0]] = true;
 		SetMode(true, false);
