@@ -222,7 +222,7 @@ public class RoadMapCreator : MonoBehaviour
         int loopCount = 1000;
         // This makes CreateOne attempts until every difficulty count is used up, at most 1000 of
         // them. Each attempt either places one tile or is rejected because its count is used up.
-        while ((easyCountSave > 0 || mediumCountSave > 0 || hardCountSave > 0))
+        while (easyCountSave > 0 || mediumCountSave > 0 || hardCountSave > 0)
         {
             CreateOne();
             loopCount--;
@@ -361,8 +361,6 @@ public class RoadMapCreator : MonoBehaviour
     }
     public static GameObject InstantiateItem(GameObject prefab, Vector3 position, Quaternion rotation)
     {
-        GameObject template = null;
-        template = (GameObject)Instantiate(prefab, position, rotation);
-        return template;
+        return (GameObject)Instantiate(prefab, position, rotation);
     }
 }

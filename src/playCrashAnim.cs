@@ -38,8 +38,7 @@ public class playCrashAnim : MonoBehaviour {
         if (CarParkGameRule.instanse.roadMapCreator != null && CarParkGameRule.instanse.roadMapCreator.PoliceSaterAnim&& doonce)
         {
             doonce = false;
-            GameObject policePoint_=null; 
-            policePoint_ = Instantiate(AnimPrefab, policePosition.position, Quaternion.Euler(transform.eulerAngles)) as GameObject;
+            GameObject policePoint_ = Instantiate(AnimPrefab, policePosition.position, Quaternion.Euler(transform.eulerAngles)) as GameObject;
             DOVirtual.DelayedCall(policePointDelay, () =>
             {
                 Destroy(policePoint_);
