@@ -5,7 +5,7 @@ using UnityEngine.UI;
 /// Holds the PlayerPrefs keys and flags for game modes, unlocks and the saved car pose.
 /// </summary>
 public class ModeInfo : MonoBehaviour {
-	static ModeInfo sington;
+	static ModeInfo singleton;
 
 	public string IsFreeModePrefs = "IsFreeMode";
 	public string FreeModeIsUnLockPrefs = "FreeModeIsUnLock";
@@ -31,13 +31,13 @@ public class ModeInfo : MonoBehaviour {
 	/// not picked up here.
 	/// </summary>
 	public static ModeInfo GetSington () {
-		if (sington == null) {
+		if (singleton == null) {
 			GameObject go = new GameObject();
 			go.name = "ModeInfoSington";
 			DontDestroyOnLoad (go);
-			sington = go.AddComponent<ModeInfo> ();
+			singleton = go.AddComponent<ModeInfo> ();
 		}
-		return sington;
+		return singleton;
 	}
 
 	public void StoreCarPosition (Vector3 position, Vector3 angle) {
@@ -108,7 +108,7 @@ public class ModeInfo : MonoBehaviour {
 	/// the total.
 	/// </summary>
 	public int NowStarNumber () {
-		int t_num = 0;
+		int starNumber = 0;
 		var keysList = GDEDataExtensions.GetKeysList<GameDataEditor.GDELevelDataData>();
 		for (int i = 0; i < keysList.Count; i ++) {
 			bool isHardLevel = keysList[i].Contains("Hard");
@@ -116,10 +116,10 @@ public class ModeInfo : MonoBehaviour {
 				GameDataEditor.GDELevelDataData data;
 				// The TryGetCustom result is not checked; data is used as is.
 				GDEDataExtensions.TryGetCustom(keysList[i], out data);
-				t_num += data.nowStars;
+				starNumber += data.nowStars;
 			}
 		}
-		return t_num;
+		return starNumber;
 	}
 	
 	public bool IsCareerModeUnlock {

@@ -4,7 +4,7 @@ using UnityEngine;
 /// The car's fuel, drained at useRate a second while decreaseOil is set.
 /// </summary>
 public class OilAdder : MonoBehaviour {
-	static OilAdder sington;
+	static OilAdder singleton;
 
 	public float maxOil = 100;
 	public float oil = 100;
@@ -15,13 +15,13 @@ public class OilAdder : MonoBehaviour {
 	/// Built on first use on its own object kept across scene loads, as ModeInfo's is.
 	/// </summary>
 	public static OilAdder GetSington () {
-		if (sington == null) {
+		if (singleton == null) {
 			GameObject go = new GameObject();
 			go.name = "OilAdderSington";
 			DontDestroyOnLoad (go);
-			sington = go.AddComponent<OilAdder> ();
+			singleton = go.AddComponent<OilAdder> ();
 		}
-		return sington;
+		return singleton;
 	}
 
 	public float OilPesent () {
