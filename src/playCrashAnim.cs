@@ -155,10 +155,10 @@ public class playCrashAnim : MonoBehaviour {
         cosNum = Vector3.Dot(roadVector3.normalized, carVector3.normalized);
         float distNum =Vector3.Distance( transform.position,StartPosition);
        
-        float dianCheng = distNum * cosNum;
+        float projectionLength = distNum * cosNum;
 
       
-        targetVector3 = roadVector3.normalized * dianCheng;
+        targetVector3 = roadVector3.normalized * projectionLength;
         targetPosition = targetVector3 + StartPosition;
 
 
