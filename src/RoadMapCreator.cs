@@ -13,9 +13,9 @@ public class RoadMapCreator : MonoBehaviour
     public int easyCount;
     public int mediumCount;
     public int hardCount;
-    private int easyCountSave;
-    private int mediumCountSave;
-    private int hardCountSave;
+    private int easyCountLeft;
+    private int mediumCountLeft;
+    private int hardCountLeft;
     public int nowIndex;
     public List<Vector3> mapsPosition;//地图位置
     public List<Vector3> mapsAnlge;//地图角度
@@ -216,13 +216,13 @@ public class RoadMapCreator : MonoBehaviour
     void CreateWorld()
     {
         Clear();
-        easyCountSave = easyCount;
-        mediumCountSave = mediumCount;
-        hardCountSave = hardCount;
+        easyCountLeft = easyCount;
+        mediumCountLeft = mediumCount;
+        hardCountLeft = hardCount;
         int loopCount = 1000;
         // This makes CreateOne attempts until every difficulty count is used up, at most 1000 of
         // them. Each attempt either places one tile or is rejected because its count is used up.
-        while (easyCountSave > 0 || mediumCountSave > 0 || hardCountSave > 0)
+        while (easyCountLeft > 0 || mediumCountLeft > 0 || hardCountLeft > 0)
         {
             CreateOne();
             loopCount--;
@@ -298,9 +298,9 @@ public class RoadMapCreator : MonoBehaviour
         // placed without using any count.
         if (mapLoader.maps[index].GetComponent<Map>().easy)
         {
-            if (easyCountSave > 0)
+            if (easyCountLeft > 0)
             {
-                easyCountSave--;
+                easyCountLeft--;
             }
             else
             {
@@ -309,9 +309,9 @@ public class RoadMapCreator : MonoBehaviour
         }
         if (mapLoader.maps[index].GetComponent<Map>().medium)
         {
-            if (mediumCountSave > 0)
+            if (mediumCountLeft > 0)
             {
-                mediumCountSave--;
+                mediumCountLeft--;
             }
             else
             {
@@ -320,9 +320,9 @@ public class RoadMapCreator : MonoBehaviour
         }
         if (mapLoader.maps[index].GetComponent<Map>().hard)
         {
-            if (hardCountSave > 0)
+            if (hardCountLeft > 0)
             {
-                hardCountSave--;
+                hardCountLeft--;
             }
             else
             {
